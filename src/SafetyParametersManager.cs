@@ -11,7 +11,7 @@ namespace SafetyUtils
     /// </summary>
     public class SafetyParametersManager
     {
-        #region Private Fields
+        #region Fields
 
         /// <summary>
         /// Path of a safety parameter's attribute, less its code and ATB.
@@ -60,7 +60,7 @@ namespace SafetyUtils
         /// </summary>
         public Object downloadStatus = new Object();
 
-        #endregion Private Fields
+        #endregion Fields
 
         #region Constructor
 
