@@ -276,6 +276,7 @@ namespace SafetyServices
                 catch (Exception)
                 {
                     writestatus = false;
+                    safetyParametersManager.ReleaseProtocolLock();
                 }
             }
 
