@@ -163,16 +163,16 @@ namespace SafetyServices
 
             if (!safetyParametersManager.SAFF_DF604Prm_ValAttr.AsBoolean())
             {
-                string sLSS = safetyParametersManager.STOSValAttr.AsString();
-                string sLSTO = safetyParametersManager.SLSSValAttr.AsString();
-                string sLSS1 = safetyParametersManager.SS1SValAttr.AsString();
+                string stoStatus = safetyParametersManager.STOSValAttr.AsString();
+                string slsStatus = safetyParametersManager.SLSSValAttr.AsString();
+                string ss1Status = safetyParametersManager.SS1SValAttr.AsString();
 
-                string STO_IDLE = "IDLE";
+                string IDLE = "IDLE";
                 string NO = "NO";
 
-                if ((sLSS != STO_IDLE) ||
-                    ((sLSS1 != NO && sLSS1 != STO_IDLE) ||
-                    (sLSTO != NO && sLSTO != STO_IDLE)))
+                if ((stoStatus != IDLE) ||
+                    ((ss1Status != NO && ss1Status != IDLE) ||
+                    (slsStatus != NO && slsStatus != IDLE)))
                 {
                     ShowSafetyCannotBeResetMessage();                    
                     return serviceRes;
