@@ -354,7 +354,7 @@ namespace SafetyServices
         /// <returns>True if Execute Define Password is required.</returns>
         private Boolean ExecuteDefineSafetyPassword(StatesManager statesManager)
         {
-            bool isEnterPasswordRequired = true;
+            bool isDefinePasswordRequired = true;
             UInt16 value = 0;
             definePasswordDialogResult = deviceBrick.functionManager.DisplayComplexDialogBox("DefineSafetyPasswordDialogBox", statesManager);
 
@@ -381,15 +381,15 @@ namespace SafetyServices
                     Properties.Settings.Default.SSS = 1;
                     Properties.Settings.Default.SPWD = value;
                     Properties.Settings.Default.Save();
-                    isEnterPasswordRequired = false;
+                    isDefinePasswordRequired = false;
                 }
             }
             else
             {
-                isEnterPasswordRequired = false;
+                isDefinePasswordRequired = false;
             }
 
-            return isEnterPasswordRequired;
+            return isDefinePasswordRequired;
         }
 
         /// <summary>
