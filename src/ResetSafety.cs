@@ -122,8 +122,8 @@ namespace SafetyServices
             : base(SERVICE_ID, (IServiceOwner)serviceOwner)
         {
             deviceBrick = (DeviceBrick)serviceOwner;
-            passwordManager = new SafetyPasswordManager((DeviceBrick)serviceOwner);
-            sessionManager = new SafetySessionManager((DeviceBrick)serviceOwner);
+            passwordManager = new SafetyPasswordManager(deviceBrick);
+            sessionManager = new SafetySessionManager(deviceBrick);
         }
 
         #endregion Constructor        
