@@ -181,7 +181,7 @@ namespace SafetyServices
 
             if (isMotorRunning.AsBoolean() || isFBRunning.AsBoolean())
             {
-                ShowSafetyCannotBeConfiguredDueToFBlockOrMotorRunning();
+                ShowSafetyCannotBeResetDueToFBlockOrMotorRunningMessage();
                 return serviceRes;
             }
 
@@ -540,7 +540,7 @@ namespace SafetyServices
             deviceBrick.functionManager.DisplayMessageDialogBox(msgConf, messages);
         }
 
-        private void ShowSafetyCannotBeConfiguredDueToFBlockOrMotorRunning()
+        private void ShowSafetyCannotBeResetDueToFBlockOrMotorRunningMessage()
         {
             MsgConf msgConf = new MsgConf();
             msgConf.title = Properties.ResourceFile.RESET_NOT_ALLOWED;
